@@ -52,24 +52,31 @@ namespace WPFExcelReport
             string strTemplateFilePath = @"C:\obvezo.w\Report\" + strExcelFile;
 
             exAgent.Open(strTemplateFilePath);
-            exAgent.Company = "";
-            exAgent.strExcelFile = strExcelFile;
-
-            // The month and day have no zero padding, so 1 November and 11 January both give
-            // 2024111.
-            string strtempTime = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString();
-            strFileName = "Development\\客户订单排名" + strtempTime + ".xls";
-            strTime = DateTime.Now.ToShortTimeString().Replace(":", "");
-
-            exAgent.CreateNewSheet(strFileName, strSheetName, strTime, "", "");
-
-            // Rows are written from row 2, column 1, in the order of the columns list, so the
-            // template's header stays in row 1.
-            FillInData(columns, dsSource.Tables["VKPOS"], 2, 1);
-
-            if (exAgent != null)
+            try
             {
-                exAgent.Save("");
+                exAgent.Company = "";
+                exAgent.strExcelFile = strExcelFile;
+
+                // The month and day have no zero padding, so 1 November and 11 January both give
+                // 2024111.
+                string strtempTime = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString();
+                strFileName = "Development\\客户订单排名" + strtempTime + ".xls";
+                strTime = DateTime.Now.ToShortTimeString().Replace(":", "");
+
+                exAgent.CreateNewSheet(strFileName, strSheetName, strTime, "", "");
+
+                // Rows are written from row 2, column 1, in the order of the columns list, so the
+                // template's header stays in row 1.
+                FillInData(columns, dsSource.Tables["VKPOS"], 2, 1);
+
+                if (exAgent != null)
+                {
+                    exAgent.Save("");
+                }
+            }
+            finally
+            {
+                // Close the workbook even when filling or saving fails.
                 exAgent.Close();
             }
         }
