@@ -49,24 +49,18 @@ namespace WPFExcelReport
                     // The grid and the report both look the table up by the name VKPOS.
                     dsResult.Tables[0].TableName = "VKPOS";
                     
-                    string strColumn = "";
                     foreach (DataRow row in dsResult.Tables["VKPOS"].Rows)
                     {
-                        {
-                              strColumn = "KDKUNDNA";
-                              // Each character of the stored text is turned back into one raw
-                              // byte, and those bytes are decoded as GB2312 to give the Chinese
-                              // name. A null field turns into an empty string.
-                              byte[] bytes = Encoding.GetEncoding("ISO-8859-1").GetBytes(row["KDKUNDNA"].ToString().Trim());
-                              string str = Encoding.GetEncoding("gb2312").GetString(bytes);
-                              row[strColumn] = str;
+                        // Each character of the stored text is turned back into one raw
+                        // byte, and those bytes are decoded as GB2312 to give the Chinese
+                        // name. A null field turns into an empty string.
+                        byte[] bytes = Encoding.GetEncoding("ISO-8859-1").GetBytes(row["KDKUNDNA"].ToString().Trim());
+                        string str = Encoding.GetEncoding("gb2312").GetString(bytes);
+                        row["KDKUNDNA"] = str;
 
-                            
-                              strColumn = "VKPFARBE";
-                              bytes = Encoding.GetEncoding("ISO-8859-1").GetBytes(row["VKPFARBE"].ToString().Trim());
-                              str = Encoding.GetEncoding("gb2312").GetString(bytes);
-                              row[strColumn] = str;
-                        }
+                        bytes = Encoding.GetEncoding("ISO-8859-1").GetBytes(row["VKPFARBE"].ToString().Trim());
+                        str = Encoding.GetEncoding("gb2312").GetString(bytes);
+                        row["VKPFARBE"] = str;
                     }
                 }
                 
