@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
@@ -42,7 +41,6 @@ namespace WPFExcelReport
         public void REPORT2EXCEL(string fileType)
         {
 
-            Queue qOut = new Queue();
             string strFileName = "";
             string strTime = "";
             string strSheetName = "Technical_Sales_Summary";
